@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour
+{
+	public static CameraFollow instace;
+
+	void Awake()
+	{
+		instace = this;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Constants
+{
+	public static readonly Quaternion RotationZero = Quaternion.identity;
+}
