@@ -204,7 +204,7 @@ public class MainMenuSceneController : MonoBehaviour {
 		}
 
         GameController.instace.billParticles.SetActive(true);
-        GameController.instace.billParticles.transform.position = new Vector3(GameController.instace.billParticles.transform.position.x, CameraFollow.instace.transform.position.z - 2.5f);
+        GameController.instace.billParticles.transform.position = new Vector3(GameController.instace.billParticles.transform.position.x, GameController.instace.billParticles.transform.position.y, CameraFollow.instace.transform.position.z - 2.5f);
         GameController.instace.roadParticles.SetActive(true);
         GameController.instace.newspaperParticles.SetActive(true);
         GameController.instace.dustParticles.SetActive(true);
