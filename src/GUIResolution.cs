@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -43,12 +44,6 @@ public class GUIResolution : MonoBehaviour
 	{
 		int longSide = Math.Max(Screen.width, Screen.height);
 		int shortSide = Math.Min(Screen.width, Screen.height);
-		Device closest = devices[0];
-		foreach (Device device in devices)
-		{
-			if (Math.Abs(device.width - longSide) + Math.Abs(device.height - shortSide) < Math.Abs(closest.width - longSide) + Math.Abs(closest.height - shortSide))
-				closest = device;
-		}
-		return closest;
+		return devices.OrderBy(device => Math.Abs(device.width - longSide) + Math.Abs(device.height - shortSide)).First();
 	}
 }

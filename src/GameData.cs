@@ -25,8 +25,8 @@ public static class GameData
 				values = new Dictionary<string, string>();
 				if (File.Exists(FilePath))
 				{
-					foreach (string line in File.ReadAllLines(FilePath).Where(l => l.Contains("=")))
-						values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+					foreach (string[] pair in File.ReadAllLines(FilePath).Select(line => line.Split('=', 2)).Where(pair => pair.Length == 2))
+						values[pair[0]] = pair[1];
 				}
 			}
 			return values;

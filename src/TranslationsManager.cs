@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -22,12 +23,8 @@ public class TranslationsManager
 	private TranslationsManager()
 	{
 		TextAsset file = (TextAsset)Resources.Load("Translations");
-		foreach (string line in file.text.Split('\n'))
-		{
-			int separator = line.IndexOf('=');
-			if (separator > 0)
-				translations[line.Substring(0, separator)] = line.Substring(separator + 1).TrimEnd('\r');
-		}
+		foreach (string[] pair in file.text.Split('\n').Select(line => line.TrimEnd('\r').Split('=', 2)).Where(pair => pair.Length == 2))
+			translations[pair[0]] = pair[1];
 	}
 
 	public string GetTranslationWithFullId(string fullId)
