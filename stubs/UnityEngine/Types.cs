@@ -86,7 +86,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { Android, IPhonePlayer }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
