@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 using Parse;
 public class GUITextureResolution : MonoBehaviour
@@ -12,9 +11,6 @@ public class GUITextureResolution : MonoBehaviour
     private UITexture texture;
     GUIResolution.Device device;
     bool init = false;
-
-
-    static private Dictionary<string, int> gw;
 
 
     // Use this for initialization
