@@ -16,22 +16,19 @@ public class AndroidInstagramManager : Singleton<AndroidInstagramManager> {
     /// Posts an image without text.
     /// </summary>
     public void Share(Texture2D texture) {
-        this.Share(texture, string.Empty);
+        Share(texture, string.Empty);
     }
 
     /// <summary>
     /// Posts an image with text.
     /// </summary>
     public void Share(Texture2D texture, string message) {
-        byte[] val = texture.EncodeToPNG();
         // Base64 turns the PNG bytes into text for the string-based native call.
-        string text = Convert.ToBase64String(val);
-        AN_SocialSharingProxy.InstagramPostImage(text, message);
+        AN_SocialSharingProxy.InstagramPostImage(Convert.ToBase64String(texture.EncodeToPNG()), message);
     }
 
     void OnPostSuccess() {
-        InstagramPostResult res = InstagramPostResult.RESULT_OK;
-        OnPostingCompleteAction(res);
+        OnPostingCompleteAction(InstagramPostResult.RESULT_OK);
     }
 
     void OnPostFailed(string data) {
