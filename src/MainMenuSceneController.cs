@@ -183,8 +183,7 @@ public class MainMenuSceneController : MonoBehaviour {
     
     public Quaternion GetIniPlayerRot()
     {
-        // This always returns the identity rotation.
-        return Quaternion.Euler(0, 0, 0);
+        return Constants.RotationZero;
     }
 
     private IEnumerator InitParticles()
@@ -345,7 +344,7 @@ public class MainMenuSceneController : MonoBehaviour {
         StopCoroutine("WaitInput");
         StopCoroutine("MoveToCar");
         EnemyManager.Instance.FollowerEnemy.gameObject.transform.localPosition = new Vector3(-1.5f, 0, -14);
-        EnemyManager.Instance.FollowerEnemy.gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        EnemyManager.Instance.FollowerEnemy.gameObject.transform.localRotation = Constants.RotationZero;
     }
 
     public void StartAnimation()
@@ -396,13 +395,13 @@ public class MainMenuSceneController : MonoBehaviour {
     public void EnablePilot()
     {
         Controller playerController = purchasesManager.Vehicles[ShopCharacter.Instance.GetSelectedCar()].Vehicle.GetComponent<Controller>();
-        playerController.GetComponent<Controller>().EnablePilot();
+        playerController.EnablePilot();
     }
     
     public void DisablePilot()
     {
         Controller playerController = purchasesManager.Vehicles[ShopCharacter.Instance.GetSelectedCar()].Vehicle.GetComponent<Controller>();
-        playerController.GetComponent<Controller>().DisablePilot();
+        playerController.DisablePilot();
     }
     #endregion
 
