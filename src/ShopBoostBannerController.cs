@@ -92,9 +92,8 @@ public class ShopBoostBannerController : MonoBehaviour {
 
 	private void buyPack(string packId)
 	{
-		// The handler is added for each purchase. onTransactionFinished removes it, and the new
-		// delegate still matches because delegates compare by target and method.
-		AppEventHandler.Instance.OnTransactionFinished += new AppEventHandler.TransactionCompleteEventHandler(onTransactionFinished);
+		// The handler is added for each purchase, and onTransactionFinished removes it.
+		AppEventHandler.Instance.OnTransactionFinished += onTransactionFinished;
 		
 		if (PatternSystem.instance.GetLoadingComplete()) 
 		{
@@ -112,6 +111,6 @@ public class ShopBoostBannerController : MonoBehaviour {
 			boostPack.SetActive(true);
 		}
 
-		AppEventHandler.Instance.OnTransactionFinished -= new AppEventHandler.TransactionCompleteEventHandler(onTransactionFinished);
+		AppEventHandler.Instance.OnTransactionFinished -= onTransactionFinished;
 	}
 }
