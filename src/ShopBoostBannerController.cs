@@ -97,7 +97,7 @@ public class ShopBoostBannerController : MonoBehaviour {
 		
 		if (PatternSystem.instance.GetLoadingComplete()) 
 		{
-			ShopCharacter.instance.buying = true;
+			ShopCharacter.Instance.buying = true;
 			LabCave.Bridge.buyProduct(packId);
 		}
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ShopCharacter : MonoBehaviour
 {
-	public static ShopCharacter instance;
+	private static ShopCharacter instance;
 	public static ShopCharacter Instance
 	{
 		get { return instance; }

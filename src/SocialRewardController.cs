@@ -119,7 +119,7 @@ public class SocialRewardController : MonoBehaviour
 		dialog.OnComplete += onSocialRewardClaimed;
 		// Removing the handler here limits the reward to one return per click.
 		AppEventHandler.Instance.OnApplicationDidBecameActive-=onPlayerReturnedFromSocialNetwork;
-		ShopCharacter.instance.AddCoins(coinsReward, "SocialReward");
+		ShopCharacter.Instance.AddCoins(coinsReward, "SocialReward");
 	}
 
 	private void onSocialRewardClaimed(bool dialogAccepted)

@@ -13,7 +13,7 @@ public class ShopTests : SceneTest
 		Bridge.OnPurchaseFinished += (productId, paid) =>
 		{
 			bought = productId;
-			buyingWhenAnswered = ShopCharacter.instance.buying;
+			buyingWhenAnswered = ShopCharacter.Instance.buying;
 		};
 		MainMenuScene.Build();
 	}
@@ -65,7 +65,7 @@ public class ShopTests : SceneTest
 		Banner.OnStarterPackClicked();
 		Assert.Equal(MainMenuScene.StarterPack, bought);
 		Assert.True(buyingWhenAnswered);
-		Assert.False(ShopCharacter.instance.buying);
+		Assert.False(ShopCharacter.Instance.buying);
 		Banner.OnBoostPackClicked();
 		Assert.Equal(MainMenuScene.BoostPack, bought);
 		Assert.True(Shown("StarterPack") && !ShopCharacter.Instance.IsStarterPackUnlocked());
