@@ -31,19 +31,19 @@ public class GUITextureResolution : MonoBehaviour
             // tablet image.
             switch (device.name)
             {
-                case ("iPad2x"):
+                case "iPad2x":
                     texture.mainTexture = ipad;
                     break;
-                case ("iPad"):
+                case "iPad":
                     texture.mainTexture = ipad;
                     break;
-                case ("iPhone4"):
+                case "iPhone4":
                     texture.mainTexture = iphone;
                     break;
-                case ("iPhone5"):
+                case "iPhone5":
                     texture.mainTexture = iphone;
                     break;
-                case ("Nexus7"):
+                case "Nexus7":
                     texture.mainTexture = ipad;
                     break;
                 default:

@@ -37,7 +37,7 @@ public class SetPackAmounts : MonoBehaviour
 		if(amountLabel != null)
 		{
 			// An amount of 3 is shown as "x3".
-			amountLabel.text = ("x" + itemAmount);
+			amountLabel.text = "x" + itemAmount;
 		}
 	}
 }

@@ -57,7 +57,7 @@ public class ShopBoostBannerController : MonoBehaviour {
 	{
 		// Contents always come from starterpackshop, even while the limited offer's product is the
 		// one priced and bought.
-		Purchases.Pack pack = Purchases.PurchasesManager.Instance.GetPackWithId("com.calvonia.minecarsfree.starterpackshop");
+		Pack pack = PurchasesManager.Instance.GetPackWithId("com.calvonia.minecarsfree.starterpackshop");
 
 		starterPackImpulsesAmount.text = "X" + pack.ImpulsesAmount;
 		starterPackShieldsAmount.text = "X" + pack.ShieldsAmount;
@@ -68,7 +68,7 @@ public class ShopBoostBannerController : MonoBehaviour {
 
 	void setBoostPackAmounts()
 	{
-		Purchases.Pack pack = Purchases.PurchasesManager.Instance.GetPackWithId("com.calvonia.minecarsfree.boostpack");
+		Pack pack = PurchasesManager.Instance.GetPackWithId("com.calvonia.minecarsfree.boostpack");
 		
 		boostPackImpulsesAmount.text = "X" + pack.ImpulsesAmount;
 		boostPackShieldsAmount.text = "X" + pack.ShieldsAmount;
